@@ -566,7 +566,9 @@ public class PlayerScript : MonoBehaviour
 
     void SaveScore()
     {
-        ScoreData data = new ScoreData { totalScore = this.totalScore };
+        // Zachová nákupy z obchodu, které už soubor drží
+        ScoreManager.ScoreData data = File.Exists(saveFilePath) ? JsonUtility.FromJson<ScoreManager.ScoreData>(File.ReadAllText(saveFilePath)) : new ScoreManager.ScoreData();
+        data.totalScore = this.totalScore;
         string json = JsonUtility.ToJson(data);
         File.WriteAllText(saveFilePath, json);
         
@@ -577,7 +579,7 @@ public class PlayerScript : MonoBehaviour
         if (File.Exists(saveFilePath))
         {
             string json = File.ReadAllText(saveFilePath);
-            ScoreData data = JsonUtility.FromJson<ScoreData>(json);
+            ScoreManager.ScoreData data = JsonUtility.FromJson<ScoreManager.ScoreData>(json);
             this.totalScore = data.totalScore;
            
         }

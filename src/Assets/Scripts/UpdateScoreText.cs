@@ -8,7 +8,7 @@ public class UpdateScoreText : MonoBehaviour
 
     void Start()
     {
-       
+        skore = Object.FindObjectOfType<Skore>(); // Najde skript Skóre ve scéně
         UpdateScoreUI();
     }
 
