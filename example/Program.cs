@@ -187,6 +187,6 @@ public static class Hra
 
     static string F(float f)
     {
-        return f.ToString("0.##", CultureInfo.InvariantCulture);
+        return (MathF.Round(f, 2) + 0f).ToString("0.##", CultureInfo.InvariantCulture);
     }
 }
