@@ -261,6 +261,7 @@ public class LevelTests : Hrac
         Assert.Null(Radek("PauseMenu"));
         Do("esc", "click PauseToMenu");
         Assert.Equal("Menu", Scena);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

@@ -66,6 +66,7 @@ public class PauseMenu : MonoBehaviour
 
     public void GoMenu()
     {
+        Time.timeScale = 1; // Menu nesmí zůstat zastavené
         SceneManager.LoadScene("Menu");
     }
 }
