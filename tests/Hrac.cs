@@ -65,13 +65,4 @@ public abstract class Hrac
     {
         return File.ReadAllText(Path.Combine(slozka, jmeno));
     }
-
-    // Zjistí PIN na papírku a zadá ho na klávesnici generátoru
-    protected void ZadejPIN()
-    {
-        Do("d 96", "w 72", "e");
-        string pin = Radek("PinText").Split('"')[1];
-        Do("e", "s 72", "e");
-        Do(pin.Select(c => "click " + c).ToArray());
-    }
 }

@@ -1,11 +1,12 @@
 using System.IO;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using Xunit;
 
 public class LevelTests : Hrac
 {
-    PlayerScript Hrac => Skript<PlayerScript>();
+    PlayerScript Postava => Skript<PlayerScript>();
 
     [Fact]
     public void BoughtUpgradesChangeTheLevelAlsoAfterBatteries()
@@ -14,9 +15,9 @@ public class LevelTests : Hrac
         Start();
         Do("click Play", "a 96", "wait 300", "esc", "click PauseToMenu", "click Play");
         Assert.Equal("Flashlight | světlo 3 dosah 26.25 barva (0.68, 0.85, 1)", Radek("Flashlight"));
-        Assert.Equal(200, Hrac.maxStamina);
-        Assert.Equal(200, Hrac.health);
-        Assert.Equal(8.5f, Hrac.moveSpeed, 3);
+        Assert.Equal(200, Postava.maxStamina);
+        Assert.Equal(200, Postava.health);
+        Assert.Equal(8.5f, Postava.moveSpeed, 3);
         Assert.Equal("CompassHUD (0, 0) | zobrazeno", Radek("CompassHUD"));
     }
 
@@ -27,14 +28,14 @@ public class LevelTests : Hrac
         Do("click Play", "d 60");
         Assert.Matches("sprite jde_vpravo\\d .*zvuk kroky hraje", Radek("Player"));
         Do("wait 1");
-        Assert.Equal(5f, Hrac.transform.position.x, 3);
+        Assert.Equal(5f, Postava.transform.position.x, 3);
         Do("d+shift 60");
         Assert.Contains("zvuk beh hraje", Radek("Player"));
         Do("wait 1");
-        Assert.Equal(12.5f, Hrac.transform.position.x, 3);
-        Assert.InRange(Hrac.stamina, 80, 81);
+        Assert.Equal(12.5f, Postava.transform.position.x, 3);
+        Assert.InRange(Postava.stamina, 80, 81);
         Do("d 60");
-        Assert.InRange(Hrac.stamina, 89, 91);
+        Assert.InRange(Postava.stamina, 89, 91);
         Do("wait 60");
         Assert.Matches("sprite stoji_vpravo\\d", Radek("Player"));
     }
@@ -46,12 +47,12 @@ public class LevelTests : Hrac
         Do("click Play", "f");
         Assert.StartsWith("Flashlight | světlo 0 ", Radek("Flashlight"));
         Do("wait 180");
-        Assert.Equal(95, Hrac.sanity);
+        Assert.Equal(95, Postava.sanity);
         Do("f", "wait 60");
         Assert.StartsWith("Flashlight | světlo 2 ", Radek("Flashlight"));
-        Assert.InRange(Hrac.sanity, 95.4f, 95.6f);
+        Assert.InRange(Postava.sanity, 95.4f, 95.6f);
         Do("wait 300");
-        Assert.Equal(99, Hrac.batteryLife);
+        Assert.Equal(99, Postava.batteryLife);
     }
 
     [Fact]
@@ -61,7 +62,7 @@ public class LevelTests : Hrac
         Do("click Play");
         foreach ((float zivot, string sprite) in new[] { (80.5f, "baterie_hud1"), (30.5f, "baterie_hud3"), (0.5f, "baterie_hud5") })
         {
-            Hrac.batteryLife = zivot;
+            Postava.batteryLife = zivot;
             Do("wait 301");
             Assert.Equal("Battery | obrázek " + sprite + " průhlednost 1", Radek("Battery"));
         }
@@ -74,9 +75,9 @@ public class LevelTests : Hrac
     {
         Start();
         Do("click Play", "s 96");
-        Hrac.sanity = 50;
+        Postava.sanity = 50;
         Do("wait 61");
-        Assert.InRange(Hrac.sanity, 55, 56);
+        Assert.InRange(Postava.sanity, 55, 56);
     }
 
     [Fact]
@@ -116,7 +117,7 @@ public class LevelTests : Hrac
         Assert.Equal("Keypad (0, 0) | skryto", Radek("Keypad"));
         Assert.Equal("Objectives | \"1. Seber 10 baterií / 2. Splněno - Vypni generátor\"", Radek("Objectives"));
         Assert.Equal("LevelScore | \"01/10\"", Radek("LevelScore"));
-        Assert.Equal(300, Hrac.totalScore);
+        Assert.Equal(300, Postava.totalScore);
     }
 
     [Fact]
@@ -141,10 +142,10 @@ public class LevelTests : Hrac
         Do("click Play", "d 96", "w 72", "e");
         Assert.Equal("PinText | \"" + Skript<Generator>().GetPIN() + "\"", Radek("PinText"));
         Do("w 12");
-        Assert.Equal(6f, Hrac.transform.position.y, 3);
+        Assert.Equal(6f, Postava.transform.position.y, 3);
         Do("e", "w 12");
         Assert.Equal("PinCanvas (0, 0) | skryto", Radek("PinCanvas"));
-        Assert.True(Hrac.transform.position.y > 6.5f);
+        Assert.True(Postava.transform.position.y > 6.5f);
     }
 
     [Fact]
@@ -153,8 +154,8 @@ public class LevelTests : Hrac
         Start();
         Do("click Play", "w 96", "wait 30");
         Assert.True(Pozice("Zombie").y < 11.6f);
-        CekejNa(() => Hrac.health < 100, 400);
-        Assert.InRange(100 - Hrac.health, 11, 16);
+        CekejNa(() => Postava.health < 100, 400);
+        Assert.InRange(100 - Postava.health, 11, 16);
         Do("s 360");
         Vector3 zombie = Pozice("Zombie");
         Do("wait 60");
@@ -169,7 +170,7 @@ public class LevelTests : Hrac
             slozka += "x";
             Start();
             Do("click Play");
-            Hrac.sanity = sanity;
+            Postava.sanity = sanity;
             Do("w 96", "wait 10", "s 72");
             log.GetStringBuilder().Clear();
             Do("wait 30");
@@ -199,13 +200,13 @@ public class LevelTests : Hrac
     {
         Start();
         Do("click Play", "w 120");
-        CekejNa(() => Hrac.health < 100, 300);
-        Assert.Equal("HP | \"0" + Hrac.health + "\"", Radek("HP"));
+        CekejNa(() => Postava.health < 100, 300);
+        Assert.Equal("HP | \"0" + Postava.health + "\"", Radek("HP"));
         CekejNa(() => Radek("DeathScreen").Contains("zobrazeno"), 1200);
         Do("click Restart");
         Assert.Equal("Level1", Scena);
         Assert.Equal("HP | \"100\"", Radek("HP"));
-        Hrac.TakeDamage(100);
+        Postava.TakeDamage(100);
         Do("click DeathToMenu");
         Assert.Equal("Menu", Scena);
     }
@@ -214,8 +215,10 @@ public class LevelTests : Hrac
     public void ExitWithTenOpensNextLevel()
     {
         Start();
-        Do("click Play", "a 96", "wait 300", "d 96");
-        ZadejPIN();
+        Do("click Play", "a 96", "wait 300", "d 192", "w 72", "e");
+        string pin = Radek("PinText").Split('"')[1];
+        Do("e", "s 72", "e");
+        Do(pin.Select(c => "click " + c).ToArray());
         Assert.Equal("Objectives | \"1. Seber 10 baterií ✅ / 2. Splněno - Vypni generátor\"", Radek("Objectives"));
         Do("d 96", "e");
         Assert.Equal("Level2", Scena);
@@ -253,9 +256,9 @@ public class LevelTests : Hrac
         Assert.NotNull(Radek("PauseMenu"));
         Assert.Equal("Keypad (0, 0) | skryto", Radek("Keypad"));
         Do("a 30");
-        Assert.Equal(8f, Hrac.transform.position.x, 3);
+        Assert.Equal(8f, Postava.transform.position.x, 3);
         Do("esc", "a 30");
-        Assert.True(Hrac.transform.position.x < 7);
+        Assert.True(Postava.transform.position.x < 7);
         Do("esc", "click Resume");
         Assert.Equal(1, Time.timeScale);
         Assert.Null(Radek("PauseMenu"));
