@@ -35,7 +35,8 @@ namespace UnityEngine
         public static void Frame()
         {
             Coroutine[] running = coroutines.ToArray();
-            foreach (MonoBehaviour b in Behaviours())
+            List<MonoBehaviour> behaviours = Behaviours();
+            foreach (MonoBehaviour b in behaviours)
             {
                 if (!b.started && Runs(b))
                 {
@@ -45,7 +46,7 @@ namespace UnityEngine
             }
             if (Time.timeScale != 0)
             {
-                foreach (MonoBehaviour b in Behaviours())
+                foreach (MonoBehaviour b in behaviours)
                 {
                     if (b.started && Runs(b)) Call(b, "FixedUpdate");
                 }
@@ -55,7 +56,7 @@ namespace UnityEngine
                     foreach (Component c in go.GetComponents<Component>()) c.PhysicsStep();
                 }
             }
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in behaviours)
             {
                 if (b.started && Runs(b)) Call(b, "Update");
             }
