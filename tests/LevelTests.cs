@@ -14,7 +14,7 @@ public class LevelTests : Hrac
         Soubor("scoreData.json", "{\"lepsiSvitilna2\":true,\"lepsiStamina\":true,\"sanitka\":true,\"pistole\":true}");
         Start();
         Do("click Play", "a 96", "wait 300", "esc", "click PauseToMenu", "click Play");
-        Assert.Equal("Flashlight | světlo 3 dosah 26.25 barva (0.68, 0.85, 1)", Radek("Flashlight"));
+        Assert.Equal("Flashlight | světlo 3 dosah 17.5 barva (0.68, 0.85, 1)", Radek("Flashlight"));
         Assert.Equal(200, Postava.maxStamina);
         Assert.Equal(200, Postava.health);
         Assert.Equal(8.5f, Postava.moveSpeed, 3);

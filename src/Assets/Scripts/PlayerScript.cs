@@ -135,16 +135,16 @@ public class PlayerScript : MonoBehaviour
         saveFilePath = Path.Combine(Application.persistentDataPath, "scoreData.json");
         LoadScore();
 
-        checkUpgrades();
+        GameObject flashlight = GameObject.FindWithTag("flashlight");
+        baterkaSvetlo = flashlight.GetComponent<UnityEngine.Rendering.Universal.Light2D>();
         LoadUpgrades();
+        checkUpgrades();
 
         //Text
         UpdateTotalScoreUI();
 
         // Zadani
         UpdateZadani();
-        GameObject flashlight = GameObject.FindWithTag("flashlight");
-        baterkaSvetlo = flashlight.GetComponent<UnityEngine.Rendering.Universal.Light2D>();
 
         // Activate the HUD when the game starts
         gameHUD.enabled = true;
@@ -177,8 +177,6 @@ public class PlayerScript : MonoBehaviour
             pistole = data.pistole;
             
             Debug.Log("kompas: " + pistole.ToString()); 
-
-            checkUpgrades();
         }
     }
     public void UpdateZadani()
