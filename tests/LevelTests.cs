@@ -172,9 +172,9 @@ public class LevelTests : Hrac
             Do("click Play");
             Postava.sanity = sanity;
             Do("w 96", "wait 10", "s 72");
-            log.GetStringBuilder().Clear();
+            float zombie = Pozice("Zombie").y;
             Do("wait 30");
-            Assert.Equal(sanity < 20, log.ToString().Contains("Zombie znovu vidí hráče!"));
+            Assert.Equal(sanity < 20, Pozice("Zombie").y != zombie);
         }
     }
 

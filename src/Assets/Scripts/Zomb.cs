@@ -75,11 +75,13 @@ public class ZombieEnemy : MonoBehaviour
   else if (playerScript.sanity < 50 && playerScript.sanity > 20)
   {
    detectionRadius = 5f * 1.25f;
+   forgetDistance = 5f * 1.25f;
    Debug.Log("Seš v ok zatim, 1.25 na on yo ass");
   }
   else if (playerScript.sanity <= 20)
   {
    detectionRadius = 5f * 2.3f;
+   forgetDistance = 5f * 2.3f;
    agent.speed = 1f * 2;
 
    Debug.Log("Seš v prdeli, 2.3 na on yo ass");
