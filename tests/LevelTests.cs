@@ -152,7 +152,10 @@ public class LevelTests : Hrac
     public void ZombieFollowsAttacksAndForgetsPlayerWhoGetsAway()
     {
         Start();
-        Do("click Play", "w 96", "wait 30");
+        Do("click Play");
+        // Stání má méně snímků než chůze
+        Skript<ZombieEnemy>().idleDownSprites = new[] { new Sprite { name = "zombie_stoji" } };
+        Do("w 96", "wait 30");
         Assert.True(Pozice("Zombie").y < 11.6f);
         CekejNa(() => Postava.health < 100, 400);
         Assert.InRange(100 - Postava.health, 11, 16);
@@ -160,6 +163,10 @@ public class LevelTests : Hrac
         Vector3 zombie = Pozice("Zombie");
         Do("wait 60");
         Assert.Equal(zombie, Pozice("Zombie"));
+        // Hráč se vrátí: zombie ho znovu vidí a animace běží dál
+        Do("w 120", "wait 60");
+        Assert.NotEqual(zombie.y, Pozice("Zombie").y);
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]

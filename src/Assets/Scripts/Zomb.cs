@@ -152,7 +152,7 @@ public class ZombieEnemy : MonoBehaviour
 
   while (currentSprites != null && currentSprites.Length > 0)
   {
-   spriteRenderer.sprite = currentSprites[frameIndex];
+   spriteRenderer.sprite = currentSprites[frameIndex % currentSprites.Length];
    frameIndex = (frameIndex + 1) % currentSprites.Length;
    yield return new WaitForSeconds(0.2f);
 
