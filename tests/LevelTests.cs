@@ -221,6 +221,8 @@ public class LevelTests : Hrac
     [Fact]
     public void ExitWithTenOpensNextLevel()
     {
+        // Level2 už je odemčený: znovu hraný Level1 uloží zase 2 (hra soubor přepíše odsazený)
+        Soubor("levels.json", "{\"level\":2}");
         Start();
         Do("click Play", "a 96", "wait 300", "d 192", "w 72", "e");
         string pin = Radek("PinText").Split('"')[1];

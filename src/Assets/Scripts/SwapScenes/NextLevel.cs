@@ -52,7 +52,7 @@ public class NextLevel : MonoBehaviour
 
         if (distance < triggerDistance && playerScript.skore >= 10 && Input.GetKeyDown(KeyCode.E))
         {
-            SaveLevelToJson(currentLevel + 1);
+            SaveLevelToJson(Mathf.Max(currentLevel, SceneManager.GetActiveScene().buildIndex + 1));
             SceneManager.LoadScene(nextSceneName);
             Debug.Log("Muzu jit dal");
         }
