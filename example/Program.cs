@@ -72,7 +72,8 @@ public static class Hra
                 string[] a = arg.Split(' ');
                 Slider slider = Najdi(a[0])?.GetComponent<Slider>();
                 if (slider == null || a.Length < 2) return "Posuvník nenalezen: " + arg + "\n";
-                slider.value = float.Parse(a[1], CultureInfo.InvariantCulture);
+                if (!float.TryParse(a[1], CultureInfo.InvariantCulture, out float hodnota)) return Napoveda;
+                slider.value = hodnota;
                 Snimky(new HashSet<KeyCode>(), 1, "");
                 return "";
         }

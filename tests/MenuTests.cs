@@ -24,7 +24,9 @@ public class MenuTests : Hrac
     public void VolumeSliderSetsMixerAndIsKeptForNextStart()
     {
         Start();
-        Do("click Settings", "slide Volume 50");
+        Do("click Settings");
+        Assert.StartsWith("Příkazy:", Hra.Do("slide Volume padesát"));
+        Do("slide Volume 50");
         Assert.Contains("SliderUI mixer.Volume=-47.5 volume=50", Radek("Canvas"));
         Assert.Equal("VolumeText | \"050%\"", Radek("VolumeText"));
         Start();
