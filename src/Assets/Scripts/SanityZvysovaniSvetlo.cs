@@ -7,7 +7,7 @@ public class SanityZvysovaniSvetlo : MonoBehaviour
     public PlayerScript playerScript;
 
 
-    int triggerDistanc = 3; // vzdálenost spuštění
+    int triggerDistance = 3; // vzdálenost spuštění
     float interval = 1f; // sanita za vteřinu
     private float casovac;
 
@@ -23,7 +23,7 @@ public class SanityZvysovaniSvetlo : MonoBehaviour
 
     void Update()
     {
-       if(Vector3.Distance(transform.position, playerPozice.position) < triggerDistanc)
+       if(Vector3.Distance(transform.position, playerPozice.position) < triggerDistance)
        { // Pokud je vzdálenost mezi pozicí tohoto skriptu a hráče menší než je zadefinováno v triggerDist..
                 Debug.Log("Mas narok na davky more");
 

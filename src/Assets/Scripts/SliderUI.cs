@@ -39,8 +39,8 @@ public class SliderUI : MonoBehaviour
     void UpdateVolume(float value)
     {
         volume = value;
-        float volueume = Mathf.Lerp(-80f, -15f, volume / 100);
-        mixer.SetFloat("Volume", volueume);  
+        float volumeDb = Mathf.Lerp(-80f, -15f, volume / 100);
+        mixer.SetFloat("Volume", volumeDb);  
         UpdateText(volume);
         SaveVolumeData(volume);
 
