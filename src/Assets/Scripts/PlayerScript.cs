@@ -95,7 +95,7 @@ public class PlayerScript : MonoBehaviour
     public float batteryDrainInterval = 5f;
     private float batteryDrainTimer = 0f;
 
-    public UnityEngine.Rendering.Universal.Light2D baterkaSvetlo;
+    public Light2D baterkaSvetlo;
 
     // HUD pro baterii
     public Image hudUkazatel;
@@ -108,7 +108,7 @@ public class PlayerScript : MonoBehaviour
     public TextMeshProUGUI totalScoreText;
     public TextMeshProUGUI outputLocalScore;
 
-    // UPGRDEAY
+    // UPGRADY
 
     //LVL 1 baterka
     public bool lepsiSvitilna = true;
@@ -136,7 +136,7 @@ public class PlayerScript : MonoBehaviour
         LoadScore();
 
         GameObject flashlight = GameObject.FindWithTag("flashlight");
-        baterkaSvetlo = flashlight.GetComponent<UnityEngine.Rendering.Universal.Light2D>();
+        baterkaSvetlo = flashlight.GetComponent<Light2D>();
         LoadUpgrades();
         checkUpgrades();
 

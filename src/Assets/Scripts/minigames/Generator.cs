@@ -62,7 +62,7 @@ public class Generator : MonoBehaviour
             eKeyImage.color = imgColor;
         }
 
-        Debug.Log(playerScript.muzuSpustitMinihru.ToString() ?? "");
+        Debug.Log(playerScript.muzuSpustitMinihru.ToString());
         if (distance < triggerDistance && !MinihraHotova && playerScript.muzuSpustitMinihru)
         {
             Debug.Log("MINIHRA IS OK");
